@@ -442,15 +442,13 @@ public class Level1Script : MonoBehaviour
         //update the character's velocity in the y direction
         charRect.y = (float)(charRect.y + yvel);
 
-        // The ground is taken as three fifths of the screen height, but y is then set to a fixed
-        // 395. The two only agree when the screen is about 658 px tall.
         if (charRect.y >= Screen.height * 3 / 5)
         {
             onground = true;
             jumping = false;
             yvel = 0;
 
-            charRect.y = 395;
+            charRect.y = Screen.height * 3 / 5;
         }
 
         //if the attack button is pressed and the character is not already attacking, enter the attacking phase

@@ -768,16 +768,16 @@ public class Level3Script : MonoBehaviour
 			for (i = 0; i<enemies.Count; i++)
 			{
 				// A hit needs her to face the same way as the enemy, meaning she strikes from
-				// behind. Her leading edge must also reach the enemy's middle. Only one enemy dies
-				// per frame.
+				// behind. Her leading edge must also stop short of the enemy's middle. Only one enemy
+				// dies per frame.
 				if (charRect.Overlaps(enemies[i].rect)&&!enemies[i].dead&&enemies[i].dir == direction)
 				{
-					if (direction == 1 && charRect.right >= enemies[i].rect.x+enemies[i].rect.width/2)
+					if (direction == 1 && charRect.right < enemies[i].rect.x+enemies[i].rect.width/2)
 					{
 						enemies[i].killed();
 						break;	
 					}
-					if (direction == -1 && charRect.x <= enemies[i].rect.x+enemies[i].rect.width/2)
+					if (direction == -1 && charRect.x > enemies[i].rect.x+enemies[i].rect.width/2)
 					{
 						enemies[i].killed();
 						break;	

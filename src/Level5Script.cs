@@ -771,16 +771,16 @@ public class Level5Script : MonoBehaviour
 			for(int i = 0; i< enemies.Count;i ++)
 			{
 				// A kill needs overlap with a live enemy facing the same way as the hero, meaning
-				// she strikes from behind, and her leading edge past the enemy's midpoint. At most
+				// she strikes from behind, and her leading edge short of the enemy's midpoint. At most
 				// one enemy dies per frame.
 				if(charRect.Overlaps(enemies[i].rect) && !enemies[i].dead && enemies[i].dir == direction&& charRect.Overlaps(enemies[i].rect) && !enemies[i].dead && enemies[i].dir == direction)
 				{
-					if (direction == 1 &&  charRect.right >= enemies[i].rect.x + enemies[i].rect.width/2)
+					if (direction == 1 &&  charRect.right < enemies[i].rect.x + enemies[i].rect.width/2)
 					{
 						enemies[i].killed();
 						break;
 					}
-					else if(direction == -1 &&  charRect.x <= enemies[i].rect.x + enemies[i].rect.width/2)
+					else if(direction == -1 &&  charRect.x > enemies[i].rect.x + enemies[i].rect.width/2)
 					{
 						enemies[i].killed();
 						break;
@@ -821,7 +821,7 @@ public class Level5Script : MonoBehaviour
 				jumping = true;	
 				onground = false;
 				isBat = false;
-				charRect = new Rect((charRect.x - (64 -charRect.width) /2),(charRect.y - (128 - charRect.height))/2,64,128);		
+				charRect = new Rect((charRect.x - (64 -charRect.width) /2),(charRect.y - (128 - charRect.height)/2),64,128);		
 			}
 			if(!onground)
 			{

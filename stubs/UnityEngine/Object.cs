@@ -79,10 +79,6 @@ namespace UnityEngine {
 		public Transform transform {
 			get { return gameObject.transform; }
 		}
-
-		public AudioSource audio {
-			get { return gameObject.audio; }
-		}
 	}
 
 	public class Behaviour : Component {

@@ -3,18 +3,22 @@ using UnityEngine;
 using Xunit;
 
 // The five side-scrolling levels, played from the start; each level script keeps its state in
-// public fields of the same names, so the rules are checked over all of them.
+// public fields of the same names, so the rules are checked over all of them. After its first
+// frame a level has Destiny, 64x128, at (640, 432) facing right.
 public class LevelTests {
 
-	// The level after its first frame, with Destiny at (640, 432) facing right.
-	static dynamic Started (Scene scene) {
-		scene.engine.Run("");
-		return scene.engine.Script<MonoBehaviour>();
-	}
+	public static readonly TheoryData<string> levels = new TheoryData<string> {
+		"Level 1", "Level 2", "Level 3", "Level 4", "Level 5"
+	};
+	// The levels with the bat, the mist and the maids.
+	public static readonly TheoryData<string> batLevels = new TheoryData<string> {
+		"Level 2", "Level 3", "Level 4", "Level 5"
+	};
 
 	// An enemy that stands still at x on the ground line, facing dir, in place of the level's.
 	static Enemy Still (dynamic level, float x, int dir, bool isMaid) {
-		Enemy enemy = new Enemy(new Rect(x, 432, 64, 128), 0, 1000, level.enWalkRight, level.enWalkLeft, level.enDeath, isMaid);
+		Enemy enemy = new Enemy(new Rect(x, 432, 64, 128), 0, 1000, level.enWalkRight, level.enWalkLeft, level.enDeath,
+			isMaid);
 		enemy.dir = dir;
 		enemy.moved = 500;
 		level.enemies.Clear();
@@ -25,7 +29,7 @@ public class LevelTests {
 	[Fact]
 	public void Level1DestinyStandsAndLandsOnTheEnemiesGroundLine () {
 		Scene scene = new Scene("Level 1");
-		Level1Script level = Started(scene);
+		Level1Script level = scene.Started();
 		float ground = level.enemies[0].rect.y;
 		Assert.Equal(ground, level.charRect.y);
 		scene.engine.Run("up");
@@ -42,7 +46,7 @@ public class LevelTests {
 	[InlineData("Level 5", "PreGregor")]
 	public void WalkingOffTheRightEndOpensTheNextScene (string name, string next) {
 		Scene scene = new Scene(name);
-		Started(scene).enemies.Clear();
+		scene.Started().enemies.Clear();
 		scene.engine.Run("3800 right");
 		Assert.Equal(name, scene.engine.scene);
 		scene.engine.Run("200 right");
@@ -52,7 +56,7 @@ public class LevelTests {
 	[Fact]
 	public void AnEnemyTurnsAtItsDistanceAndBackAtItsStart () {
 		Scene scene = new Scene("Level 1");
-		Enemy enemy = Started(scene).enemies[0];
+		Enemy enemy = scene.Started().enemies[0];
 		scene.engine.Run("123");
 		Assert.Equal(1, enemy.dir);
 		scene.engine.Run("");
@@ -67,7 +71,7 @@ public class LevelTests {
 
 	static bool Attack (string name, float x, int dir, int direction) {
 		Scene scene = new Scene(name);
-		dynamic level = Started(scene);
+		dynamic level = scene.Started();
 		Enemy enemy = Still(level, x, dir, false);
 		level.direction = direction;
 		scene.engine.Run("space");
@@ -75,12 +79,10 @@ public class LevelTests {
 	}
 
 	[Theory]
-	[InlineData("Level 1")]
-	[InlineData("Level 2")]
-	[InlineData("Level 3")]
-	[InlineData("Level 4")]
-	[InlineData("Level 5")]
+	[MemberData(nameof(levels))]
 	public void AnAttackKillsFromBehindWithHerLeadingEdgeShortOfTheMiddle (string name) {
+		// Facing right her leading edge is at 704: short of the middle of an enemy at 680 (712),
+		// past that of one at 660 (692). Facing left it is at 640.
 		Assert.True(Attack(name, 680, 1, 1));
 		Assert.False(Attack(name, 660, 1, 1));
 		Assert.True(Attack(name, 600, -1, -1));
@@ -89,14 +91,11 @@ public class LevelTests {
 	}
 
 	[Theory]
-	[InlineData("Level 1")]
-	[InlineData("Level 2")]
-	[InlineData("Level 3")]
-	[InlineData("Level 4")]
-	[InlineData("Level 5")]
+	[MemberData(nameof(levels))]
 	public void HeadOnContactCosts10Every30FramesUntil15HitsKillAndTryAgainReloads (string name) {
+		// The hits come at frames 1, 31, 61 and so on: the 15th at frame 421.
 		Scene scene = new Scene(name);
-		dynamic level = Started(scene);
+		dynamic level = scene.Started();
 		Still(level, 680, -1, false);
 		scene.engine.Run("");
 		Assert.Equal(140, level.hp);
@@ -120,13 +119,10 @@ public class LevelTests {
 
 	// The bat is held to the screen's top and, as she is, to the ground line.
 	[Theory]
-	[InlineData("Level 2")]
-	[InlineData("Level 3")]
-	[InlineData("Level 4")]
-	[InlineData("Level 5")]
+	[MemberData(nameof(batLevels))]
 	public void BTurnsHerIntoABatThatFliesInBoundsAndOnlyTheBatIsHurtByMist (string name) {
 		Scene scene = new Scene(name);
-		dynamic level = Started(scene);
+		dynamic level = scene.Started();
 		level.enemies.Clear();
 		scene.engine.Run("b");
 		Assert.Equal(new Rect(640, 432, 64, 64), level.charRect);
@@ -145,13 +141,10 @@ public class LevelTests {
 	}
 
 	[Theory]
-	[InlineData("Level 2")]
-	[InlineData("Level 3")]
-	[InlineData("Level 4")]
-	[InlineData("Level 5")]
+	[MemberData(nameof(batLevels))]
 	public void AMaidThrowsABroomAtTheBatAboveHerButNeverHurtsHerOnFoot (string name) {
 		Scene scene = new Scene(name);
-		dynamic level = Started(scene);
+		dynamic level = scene.Started();
 		Still(level, 620, -1, true);
 		scene.engine.Run("40");
 		Assert.Equal(150, level.hp);
@@ -166,13 +159,10 @@ public class LevelTests {
 	}
 
 	[Theory]
-	[InlineData("Level 2")]
-	[InlineData("Level 3")]
-	[InlineData("Level 4")]
-	[InlineData("Level 5")]
+	[MemberData(nameof(batLevels))]
 	public void DyingAsABatTurnsHerBackWhereTheBatWasAndSheFalls (string name) {
 		Scene scene = new Scene(name);
-		dynamic level = Started(scene);
+		dynamic level = scene.Started();
 		level.enemies.Clear();
 		scene.engine.Run("b");
 		scene.engine.Run("32 up");
@@ -180,6 +170,7 @@ public class LevelTests {
 		level.mistRects[0] = new Rect(0, 0, 1280, 720);
 		scene.engine.Run("");
 		Assert.True(level.dead);
+		// The bat at y 240 sinks half a pixel, grows to 64x128 around its middle and falls a pixel.
 		scene.engine.Run("");
 		Assert.Equal(new Rect(640, 240 + 0.5f - 32 + 1, 64, 128), level.charRect);
 		scene.engine.Run("60");

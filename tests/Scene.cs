@@ -19,6 +19,12 @@ public class Scene {
 		Printed();
 	}
 
+	// The scene's script after the first frame.
+	public dynamic Started () {
+		engine.Run("");
+		return engine.Script<MonoBehaviour>();
+	}
+
 	// What was printed since the last call.
 	public string Printed () {
 		string printed = output.ToString().TrimEnd('\n');

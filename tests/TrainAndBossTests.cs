@@ -4,11 +4,6 @@ using Xunit;
 // The two train rides and the two boss fights, played from the start.
 public class TrainAndBossTests {
 
-	static dynamic Started (Scene scene) {
-		scene.engine.Run("");
-		return scene.engine.Script<MonoBehaviour>();
-	}
-
 	[Theory]
 	[InlineData("TrainScene", "Level 3")]
 	[InlineData("TrainScene2", "Level 5")]
@@ -25,7 +20,7 @@ public class TrainAndBossTests {
 	[InlineData("TrainScene2")]
 	public void TheBackgroundsScrollAndTheWrappedOneGetsARandomPanel (string name) {
 		Scene scene = new Scene(name);
-		dynamic train = Started(scene);
+		dynamic train = scene.Started();
 		Assert.Equal(-20, train.backRect1.x);
 		scene.engine.Run("63");
 		Assert.Equal(0, train.backRect2.x);
@@ -39,7 +34,7 @@ public class TrainAndBossTests {
 	[InlineData("TrainScene2")]
 	public void ATouchScores0AnEscape2AndABatHit1WithABatEvery60Frames (string name) {
 		Scene scene = new Scene(name);
-		dynamic train = Started(scene);
+		dynamic train = scene.Started();
 		train.onScreen.Clear();
 		train.onScreen.Add(new Enemyt(1152, 392, 128, 0, train.enWalkRight));
 		scene.engine.Run("");
@@ -60,36 +55,25 @@ public class TrainAndBossTests {
 		Assert.True(train.baton);
 	}
 
-	[Fact]
-	public void MiniBossKilledByABatOpensPostHunterCutscene () {
-		Scene scene = new Scene("MiniBoss");
-		BossFightScript fight = Started(scene);
+	[Theory]
+	[InlineData("MiniBoss", "PostHunterCutscene")]
+	[InlineData("FinalBoss", "PostGregor")]
+	public void TheBossKilledByABatOpensTheNextSceneAfterItsDeath (string name, string next) {
+		Scene scene = new Scene(name);
+		dynamic fight = scene.Started();
 		fight.bosshp = 1;
 		scene.engine.Run("space");
 		scene.engine.Run("40");
 		Assert.Equal(0, fight.bosshp);
-		Assert.Equal("MiniBoss", scene.engine.scene);
+		Assert.Equal(name, scene.engine.scene);
 		scene.engine.Run("100");
-		Assert.Equal("PostHunterCutscene", scene.engine.scene);
-	}
-
-	[Fact]
-	public void FinalBossKilledByABatOpensPostGregor () {
-		Scene scene = new Scene("FinalBoss");
-		FinalBossFightScript fight = Started(scene);
-		fight.bosshp = 1;
-		scene.engine.Run("space");
-		scene.engine.Run("40");
-		Assert.Equal(0, fight.bosshp);
-		Assert.Equal("FinalBoss", scene.engine.scene);
-		scene.engine.Run("100");
-		Assert.Equal("PostGregor", scene.engine.scene);
+		Assert.Equal(next, scene.engine.scene);
 	}
 
 	[Fact]
 	public void MiniBossIsShieldedFromBatsWhileItAttacks () {
 		Scene scene = new Scene("MiniBoss");
-		BossFightScript fight = Started(scene);
+		BossFightScript fight = scene.Started();
 		fight.bossAttackMode = 1;
 		fight.delay = 1000;
 		scene.engine.Run("space");
@@ -106,7 +90,7 @@ public class TrainAndBossTests {
 	[Fact]
 	public void GregorsPunchCosts30AndHisChase10 () {
 		Scene scene = new Scene("FinalBoss");
-		FinalBossFightScript fight = Started(scene);
+		FinalBossFightScript fight = scene.Started();
 		fight.bossAttackMode = 1;
 		fight.delay = 1000;
 		fight.bossRect = fight.charRect;
@@ -124,7 +108,7 @@ public class TrainAndBossTests {
 	[Fact]
 	public void ASpikeThatFallsOnDestinyCosts10AndOneThatMissesEndsAtTheGround () {
 		Scene scene = new Scene("FinalBoss");
-		FinalBossFightScript fight = Started(scene);
+		FinalBossFightScript fight = scene.Started();
 		fight.bossAttackMode = 4;
 		fight.delay = 1000;
 		fight.spikeRect1 = new Rect(fight.charRect.x, 400, 100, 200);
@@ -144,7 +128,7 @@ public class TrainAndBossTests {
 	[InlineData("FinalBoss")]
 	public void DestinysDeathGivesTryAgainThatReloadsTheFight (string name) {
 		Scene scene = new Scene(name);
-		dynamic fight = Started(scene);
+		dynamic fight = scene.Started();
 		fight.hp = 10;
 		fight.bossAttackMode = 1;
 		fight.delay = 1000;

@@ -47,8 +47,7 @@ public class Engine {
 	// A new engine starts with an empty scene on a 1280x720 screen.
 	public Engine (TextWriter output) {
 		this.output = output;
-		foreach (GameObject gameObject in new List<GameObject>(GameObject.live))
-			UnityEngine.Object.Destroy(gameObject);
+		GameObject.live.Clear();
 		Screen.SetResolution(1280, 720, false);
 		Input.Feed(new List<KeyCode>(), false, 0, 0);
 		Application.levelToLoad = null;

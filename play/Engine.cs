@@ -41,7 +41,8 @@ public class Engine {
 
 	public string scene;
 	List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-	List<MonoBehaviour> started = new List<MonoBehaviour>();
+	// The scripts loaded since the last frame, whose Start runs in the next.
+	List<MonoBehaviour> unstarted = new List<MonoBehaviour>();
 	TextWriter output;
 
 	// A new engine starts with an empty scene on a 1280x720 screen.
@@ -75,6 +76,7 @@ public class Engine {
 			loaded.Add(script);
 		}
 		scripts.AddRange(loaded);
+		unstarted.AddRange(loaded);
 		foreach (MonoBehaviour script in loaded)
 			Call(script, "Awake");
 	}
@@ -136,12 +138,11 @@ public class Engine {
 
 	public void Frame (List<KeyCode> keys, bool click, float x, float y) {
 		Input.Feed(keys, click, x, y);
-		foreach (MonoBehaviour script in Live()) {
-			if (!started.Contains(script)) {
-				started.Add(script);
+		foreach (MonoBehaviour script in unstarted) {
+			if (script.gameObject)
 				Call(script, "Start");
-			}
 		}
+		unstarted.Clear();
 		foreach (MonoBehaviour script in Live())
 			Call(script, "Update");
 		GUI.Clear();
@@ -163,7 +164,7 @@ public class Engine {
 				output.WriteLine(shown);
 			return;
 		}
-		int frames = 1;
+		int frames;
 		if (words.Count > 0 && int.TryParse(words[0], out frames))
 			words.RemoveAt(0);
 		else

@@ -361,7 +361,7 @@ public class FinalBossFightScript : MonoBehaviour {
 				onground = false;
 				isBat = false;
 				charRect = new Rect(charRect.x - (64 - charRect.width)/2,
-				                    charRect.y,
+				                    charRect.y - (128 - charRect.height)/2,
 				                    64, 128);
 				if (direction == 1)
 					character = destinyWalkRight[(int)dwalkright];
@@ -600,7 +600,7 @@ public class FinalBossFightScript : MonoBehaviour {
 				bossRect.x = platform1.right;
 			}
 			else if (bossRect.right - bossmoveinc <= platform1.x) {
-				bossRect.x = platform1.x;
+				bossRect.x = platform1.x - bossRect.width;
 			}
 			else {
 				bossRect.y = platform1.top - bossRect.height;
@@ -942,8 +942,9 @@ public class FinalBossFightScript : MonoBehaviour {
 					jumping = true;
 					onground = false;
 					isBat = false;
-					charRect.x = charRect.x - (64 - charRect.width)/2;
-					charRect.y = charRect.y - (128 - charRect.height)/2;
+					charRect = new Rect(charRect.x - (64 - charRect.width)/2,
+					                    charRect.y - (128 - charRect.height)/2,
+					                    64, 128);
 			}
 			if (!onground) {
 				yvel+=1;

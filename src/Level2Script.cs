@@ -671,9 +671,9 @@ public class Level2Script : MonoBehaviour
 
         // Vertical velocity applies in every form. Flying sets yvel to 0 and never adds gravity,
         // so the hero stays level while airborne. The ground line is at three fifths of the screen
-        // height; landing clamps to it and resets the jump.
+        // height; landing on foot clamps to it and resets the jump.
         this.charRect.y = ((float)((this.charRect.y + this.yvel)));
-        if ((! (this.charRect.y < ((Screen.height * 3) / 5))))
+        if ((! this.isBat && ! (this.charRect.y < ((Screen.height * 3) / 5))))
         {
             this.onground = true;
             this.jumping = false;

@@ -148,6 +148,7 @@ public class Level3Script : MonoBehaviour
 		
 		temprect = new Rect(2500,Screen.height*3/5,enemypic.width,enemypic.height);		
 		tempenew = new Enemy(temprect, 8,900,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenew);
 		temprect = new Rect(3000,Screen.height*3/5,enemypic.width,enemypic.height);		
 		tempenew = new Enemy(temprect, 5,900,enWalkRight,enWalkLeft,enDeath,false);
 		enemies.Add(tempenew);
@@ -455,6 +456,7 @@ public class Level3Script : MonoBehaviour
 						charRect.x += backgroundrects[backgroundrects.Count-1].x;
 						Rect tempbg = backgroundrects[backgroundrects.Count-1];
 						tempbg.x = 0;
+						backgroundrects[backgroundrects.Count-1] = tempbg;
 					}
 						
 					for (i = 0; i<enemies.Count; i++)
@@ -575,6 +577,7 @@ public class Level3Script : MonoBehaviour
 						charRect.x += backgroundrects[backgroundrects.Count-1].x;
 						Rect tempbg = backgroundrects[backgroundrects.Count-1];
 						tempbg.x = 0;
+						backgroundrects[backgroundrects.Count-1] = tempbg;
 					}
 					
 					for (i = 0; i<enemies.Count; i++)
@@ -731,7 +734,7 @@ public class Level3Script : MonoBehaviour
 		charRect.y += (float)yvel;
 		
 		//see if landed
-		if (charRect.y >= Screen.height* 3/5)
+		if (!isBat && charRect.y >= Screen.height* 3/5)
 		{
 			onground = true;
 			jumping = false;

@@ -119,8 +119,8 @@ public class Level4Script: MonoBehaviour {
 		en = new Enemy(enr, 4, 500, mWalkRight, mWalkLeft, mDeath, true);
 		enemies.Add(en);
 		enr = new Rect(2800, Screen.height * 3 / 5, enemypic.width, enemypic.height);
-		// This enemy is built but never added, so it does not appear in the level.
 		en = new Enemy(enr, 2, 500, enWalkRight, enWalkLeft, enDeath, false);
+		enemies.Add(en);
 		enr = new Rect(3000, Screen.height * 3 / 5, enemypic.width, enemypic.height);
 		en = new Enemy(enr, 5, 900, enWalkRight, enWalkLeft, enDeath, false);
 		enemies.Add(en);
@@ -354,12 +354,12 @@ public class Level4Script: MonoBehaviour {
 					}
 					// Runs once the scroll overshoots, so the final background would sit left of
 					// the screen edge; the overshoot is handed to the heroine as extra x so the
-					// total move per frame stays moveinc. The zeroed rect is a copy and is not
-					// stored back.
+					// total move per frame stays moveinc.
 					if (backgroundrects[backgroundrects.Count - 1].x < 0) {
 						charRect.x += (float)backgroundrects[backgroundrects.Count - 1].x * -1;
 						Rect rect = backgroundrects[backgroundrects.Count - 1];
 						rect.x = 0;
+						backgroundrects[backgroundrects.Count - 1] = rect;
 					}
 					for (int i = 0; i < enemies.Count; i++) {
 						Enemy en = enemies[i];
@@ -455,6 +455,7 @@ public class Level4Script: MonoBehaviour {
 					if (backgroundrects[backgroundrects.Count - 1].x < 0) {
 						Rect rect = backgroundrects[backgroundrects.Count - 1];
 						rect.x = 0;
+						backgroundrects[backgroundrects.Count - 1] = rect;
 					}
 					for (int i = 0; i < enemies.Count; i++) {
 						Enemy en = enemies[i];
@@ -578,7 +579,7 @@ public class Level4Script: MonoBehaviour {
 		// at 3/5 of screen height, the same line the enemies and the starting box use, so there
 		// are no platforms.
 		charRect.y += (float)yvel;
-		if (charRect.y >= Screen.height * 3 / 5) {
+		if (!isBat && charRect.y >= Screen.height * 3 / 5) {
 			onground = true;
 			jumping = false;
 			yvel = 0;

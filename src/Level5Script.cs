@@ -489,6 +489,7 @@ public class Level5Script : MonoBehaviour
 					
 						Rect backRect = backgroundrects[backgroundrects.Count-1];
 						backRect.x = 0;
+						backgroundrects[backgroundrects.Count-1] = backRect;
 					}
 					for(int i = 0; i <enemies.Count;i++)
 					{
@@ -599,6 +600,7 @@ public class Level5Script : MonoBehaviour
 					
 						Rect backRect = backgroundrects[backgroundrects.Count-1];
 						backRect.x = 0;
+						backgroundrects[backgroundrects.Count-1] = backRect;
 					}
 					for(int i = 0; i <enemies.Count;i++)
 					{
@@ -741,7 +743,7 @@ public class Level5Script : MonoBehaviour
 		// Vertical speed is applied after all collision checks. Landing is detected at the ground
 		// line, 3/5 of the screen height, which also snaps her onto it.
 		charRect.y += (float)yvel;
-		if(charRect.y >= Screen.height*3/5)
+		if(!isBat && charRect.y >= Screen.height*3/5)
 		{
 			onground = true;
 			jumping = false;

@@ -387,7 +387,7 @@ public class TrainScript : MonoBehaviour {
 				}
 				else{
 					batpic+=.1f;
-					if(batpic >= batRight.Count)
+					if(batpic >= batLeft.Count)
 						batpic = 0;
 					bat = batLeft[(int)batpic];
 				}

@@ -289,7 +289,7 @@ public class TrainScript2 : MonoBehaviour
 			else
 			{
 				batpic += 0.1f;
-				if (batpic >= batRight.Count)
+				if (batpic >= batLeft.Count)
 				{
 					batpic = 0;
 				}

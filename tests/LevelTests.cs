@@ -117,7 +117,8 @@ public class LevelTests {
 		Assert.Equal("scene: " + name, scene.Printed());
 	}
 
-	// The bat is held to the screen's top and, as she is, to the ground line.
+	// The bat turns about her middle and flies between the screen's top and 64 pixels below her
+	// ground line, where its bottom is at her feet.
 	[Theory]
 	[MemberData(nameof(batLevels))]
 	public void BTurnsHerIntoABatThatFliesInBoundsAndOnlyTheBatIsHurtByMist (string name) {
@@ -125,12 +126,12 @@ public class LevelTests {
 		dynamic level = scene.Started();
 		level.enemies.Clear();
 		scene.engine.Run("b");
-		Assert.Equal(new Rect(640, 432, 64, 64), level.charRect);
+		Assert.Equal(new Rect(640, 464, 64, 64), level.charRect);
 		Assert.True(level.transformsound.audio.isPlaying);
 		scene.engine.Run("100 up");
 		Assert.Equal(0, level.charRect.y);
 		scene.engine.Run("100 down");
-		Assert.Equal(432, level.charRect.y);
+		Assert.Equal(496, level.charRect.y);
 		level.mistRects[0] = new Rect(0, 0, 1280, 720);
 		scene.engine.Run("");
 		Assert.Equal(140, level.hp);
@@ -170,9 +171,9 @@ public class LevelTests {
 		level.mistRects[0] = new Rect(0, 0, 1280, 720);
 		scene.engine.Run("");
 		Assert.True(level.dead);
-		// The bat at y 240 sinks half a pixel, grows to 64x128 around its middle and falls a pixel.
+		// The bat at y 272 sinks half a pixel, grows to 64x128 around its middle and falls a pixel.
 		scene.engine.Run("");
-		Assert.Equal(new Rect(640, 240 + 0.5f - 32 + 1, 64, 128), level.charRect);
+		Assert.Equal(new Rect(640, 272 + 0.5f - 32 + 1, 64, 128), level.charRect);
 		scene.engine.Run("60");
 		Assert.True(level.charRect.y >= 432);
 	}

@@ -142,11 +142,11 @@ public class Level2Script : MonoBehaviour
         this.bleft = 0;
         this.immune = false;
         this.broomOn = false;
-        this.broomRect = new Rect(((float)0), ((float)0), ((float)50), ((float)200));
+        this.broomRect = new Rect(0, 0, 50, 200);
         this.immunetimer = 0;
         this.maximmunetime = 30;
         this.dead = false;
-        this.hpFGMaxWidth = ((float)(((Texture)this.hpFG)).width);
+        this.hpFGMaxWidth = this.hpFG.width;
         this.switchTime = 0.2f;
         this.yvel = 0;
         this.jumping = false;
@@ -161,76 +161,76 @@ public class Level2Script : MonoBehaviour
         this.immune = false;
         // The hero starts at screen centre on the ground line, sized from the Destiny texture
         // assigned in the inspector. That texture is then replaced by the first walk frame.
-        this.charRect = new Rect(((float)(Screen.width / 2)), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.Destiny)).width), ((float)(((Texture)this.Destiny)).height));
+        this.charRect = new Rect(Screen.width / 2, (Screen.height * 3) / 5, this.Destiny.width, this.Destiny.height);
         this.enemies = new List<Enemy>();
         this.rects = new List<Boundary>();
         // backgroundrects and mistRects are appended to and never cleared, so they must start
         // empty.
         for (int i = 0; i < this.backgrounds.Count; i++)
         {
-            Rect r = new Rect(((float)(Screen.width * i)), ((float)0), ((float)Screen.width), ((float)Screen.height));
+            Rect r = new Rect(Screen.width * i, 0, Screen.width, Screen.height);
             this.backgroundrects.Add(r);
         }
-        Rect enemyrect = new Rect(((float)1200), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        Rect enemyrect = new Rect(1200, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         Enemy newenemy = new Enemy(enemyrect, 4, 500, this.mWalkRight, this.mWalkLeft, this.mDeath, true);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)2400), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(2400, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 10, 1000, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)3500), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(3500, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 1, 500, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)4800), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(4800, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 1, 500, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)5400), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(5400, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 1, 500, this.mWalkRight, this.mWalkLeft, this.mDeath, true);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)6400), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(6400, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 5, 1280, this.mWalkRight, this.mWalkLeft, this.mDeath, true);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)6400), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(6400, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 2, 1280, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)7680), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(7680, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 4, 700, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)7680), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(7680, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 2, 700, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)8960), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(8960, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 6, 700, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)8960), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(8960, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 4, 700, this.mWalkRight, this.mWalkLeft, this.mDeath, true);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)10880), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(10880, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 4, 700, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)10240), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(10240, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 5, 700, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)11520), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(11520, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 1, 700, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)11620), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(11620, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 2, 600, this.enWalkRight, this.enWalkLeft, this.enDeath, false);
         this.enemies.Add(newenemy);
-        enemyrect = new Rect(((float)11920), ((float)((Screen.height * 3) / 5)), ((float)(((Texture)this.enemypic)).width), ((float)(((Texture)this.enemypic)).height));
+        enemyrect = new Rect(11920, (Screen.height * 3) / 5, this.enemypic.width, this.enemypic.height);
         newenemy = new Enemy(enemyrect, 4, 700, this.mWalkRight, this.mWalkLeft, this.mDeath, true);
         this.enemies.Add(newenemy);
-        this.Destiny = this.destinyWalkRight[((int)(0))];
-        this.mistRect = new Rect(((float)1280), ((float)0), ((float)1280), ((float)(((Screen.height * 2) / 5) + 100)));
+        this.Destiny = this.destinyWalkRight[0];
+        this.mistRect = new Rect(1280, 0, 1280, ((Screen.height * 2) / 5) + 100);
         this.mistRects.Add(this.mistRect);
-        this.mistRect = new Rect(((float)3840), ((float)0), ((float)1280), ((float)(((Screen.height * 2) / 5) + 100)));
+        this.mistRect = new Rect(3840, 0, 1280, ((Screen.height * 2) / 5) + 100);
         this.mistRects.Add(this.mistRect);
-        this.mistRect = new Rect(((float)6400), ((float)0), ((float)1280), ((float)((Screen.height * 2) / 5)));
+        this.mistRect = new Rect(6400, 0, 1280, (Screen.height * 2) / 5);
         this.mistRects.Add(this.mistRect);
-        this.mistRect = new Rect(((float)7680), ((float)0), ((float)1280), ((float)(((Screen.height * 2) / 5) + 100)));
+        this.mistRect = new Rect(7680, 0, 1280, ((Screen.height * 2) / 5) + 100);
         this.mistRects.Add(this.mistRect);
-        this.mistRect = new Rect(((float)10240), ((float)0), ((float)1280), ((float)(((Screen.height * 2) / 5) + 100)));
+        this.mistRect = new Rect(10240, 0, 1280, ((Screen.height * 2) / 5) + 100);
         this.mistRects.Add(this.mistRect);
-        this.mistRect = new Rect(((float)11520), ((float)0), ((float)1280), ((float)(((Screen.height * 2) / 5) - 100)));
+        this.mistRect = new Rect(11520, 0, 1280, ((Screen.height * 2) / 5) - 100);
         this.mistRects.Add(this.mistRect);
         this.musicPlayer.audio.Play();
     }
@@ -246,35 +246,35 @@ public class Level2Script : MonoBehaviour
         if (this.broomOn)
             GUI.DrawTexture(this.broomRect, this.broom);
         for (int i = 0; i < this.enemies.Count; i++)
-            GUI.DrawTexture(((Enemy)this.enemies[i]).rect, ((Enemy)this.enemies[i]).currPic);
+            GUI.DrawTexture(this.enemies[i].rect, this.enemies[i].currPic);
         GUI.DrawTexture(this.charRect, this.Destiny);
         for (int i = 0; i < this.mistRects.Count; i++)
             GUI.DrawTexture(this.mistRects[i], this.mist);
         // The HP bar's clipping group is hp/150 of the full foreground width. For example, 75 HP
         // with a 200-pixel bar shows 100 pixels. The bar is drawn 20 pixels in from the top-right
         // corner.
-        float hpval = ((float)((this.hp * this.hpFGMaxWidth) / 150));
+        float hpval = (this.hp * this.hpFGMaxWidth) / 150;
         int lpad = 20;
-        GUI.BeginGroup(new Rect(((float)((Screen.width - (((Texture)this.hpBG)).width) - lpad)), ((float)lpad), ((float)(((Texture)this.hpBG)).width), ((float)(((Texture)this.hpBG)).height)));
-        GUI.DrawTexture(new Rect(((float)0), ((float)0), ((float)(((Texture)this.hpBG)).width), ((float)(((Texture)this.hpBG)).height)), this.hpBG);
-        GUI.BeginGroup(new Rect(((float)0), ((float)0), hpval, ((float)(((Texture)this.hpFG)).height)));
-        GUI.DrawTexture(new Rect(((float)0), ((float)0), ((float)(((Texture)this.hpFG)).width), ((float)(((Texture)this.hpFG)).height)), this.hpFG);
+        GUI.BeginGroup(new Rect((Screen.width - this.hpBG.width) - lpad, lpad, this.hpBG.width, this.hpBG.height));
+        GUI.DrawTexture(new Rect(0, 0, this.hpBG.width, this.hpBG.height), this.hpBG);
+        GUI.BeginGroup(new Rect(0, 0, hpval, this.hpFG.height));
+        GUI.DrawTexture(new Rect(0, 0, this.hpFG.width, this.hpFG.height), this.hpFG);
         GUI.EndGroup();
         GUI.EndGroup();
         if (this.dead)
         {
             int width = 200;
             int height = 160;
-            float x = ((float)(Screen.width * 0.5));
-            float y = ((float)(Screen.height * 0.5));
-            int halfwidth = ((int)(width * 0.5));
-            int halfheight = ((int)(height * 0.5));
-            GUI.BeginGroup(new Rect(((float)(x - halfwidth)), ((float)(y - halfheight)), ((float)width), ((float)height)));
-            GUI.Box(new Rect(((float)0), ((float)0), ((float)width), ((float)height)), "You died!");
+            float x = (float)(Screen.width * 0.5);
+            float y = (float)(Screen.height * 0.5);
+            int halfwidth = (int)(width * 0.5);
+            int halfheight = (int)(height * 0.5);
+            GUI.BeginGroup(new Rect(x - halfwidth, y - halfheight, width, height));
+            GUI.Box(new Rect(0, 0, width, height), "You died!");
             int buttonwidth = 150;
             int buttonheight = 100;
             // Retry reloads this scene by name, which reruns Start from scratch.
-            if (GUI.Button(new Rect(((float)(halfwidth - (buttonwidth * 0.5))), ((float)(halfheight - (buttonheight * 0.5))), ((float)buttonwidth), ((float)buttonheight)), "Try Again?"))
+            if (GUI.Button(new Rect((float)(halfwidth - (buttonwidth * 0.5)), (float)(halfheight - (buttonheight * 0.5)), buttonwidth, buttonheight), "Try Again?"))
                 Application.LoadLevel(
                     "Level 2");
             GUI.EndGroup();
@@ -318,11 +318,11 @@ public class Level2Script : MonoBehaviour
                 // because onground is false.
                 this.charRect = new Rect(((this.charRect.x - ((64 - this.charRect.width) / 2)))
                     , ((this.charRect.y - ((128 - this.charRect.height))))
-                    , ((float)64), ((float)128));
+                    , 64, 128);
                 if ((this.direction == 1))
-                    this.Destiny = ((Texture2D)this.destinyWalkRight[((int)(this.dwalkright))]);
+                    this.Destiny = this.destinyWalkRight[(int)this.dwalkright];
                 else
-                    this.Destiny = ((Texture2D)this.destinyWalkLeft[((int)(this.dwalkleft))]);
+                    this.Destiny = this.destinyWalkLeft[(int)this.dwalkleft];
             }
             else
             {
@@ -334,7 +334,7 @@ public class Level2Script : MonoBehaviour
                 this.onground = false;
                 this.charRect = new Rect(((this.charRect.x + (((this.charRect.width - 64) / 2))))
                     , ((this.charRect.y + (((this.charRect.height - 64) / 2))))
-                    , ((float)64), ((float)64));
+                    , 64, 64);
             }
         }
     }
@@ -372,26 +372,26 @@ public class Level2Script : MonoBehaviour
                     this.dwalkright += 0.1f;
                     if ((! (this.dwalkright <= ((this.destinyWalkRight.Count - 1)))))
                         this.dwalkright = 0;
-                    this.Destiny = ((Texture2D)this.destinyWalkRight[((int)(this.dwalkright))]);
+                    this.Destiny = this.destinyWalkRight[(int)this.dwalkright];
                 }
                 // The hero moves himself rather than scrolling the world while the last background
                 // panel has reached x <= 0 (end of level) or while he is left of screen centre.
                 // Otherwise the world scrolls under him so he stays centred.
-                if ((this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x <= 0 ||
+                if ((this.backgroundrects[this.backgroundrects.Count - 1].x <= 0 ||
                      ! (this.charRect.x >= (Screen.width / 2))
                 ))
                 {
-                    this.charRect.x = ((float)((this.charRect.x + this.moveinc)));
+                    this.charRect.x = (float)(this.charRect.x + this.moveinc);
                     // If the last panel overshot past 0, it snaps back to 0 and the hero absorbs
                     // the overshoot. For example, a panel at -4 moves the hero 4 pixels back left,
                     // so panels and hero stay in register.
-                    if ((! (this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x >= 0)))
+                    if ((! (this.backgroundrects[this.backgroundrects.Count - 1].x >= 0)))
                     {
                         this.charRect.x = this.charRect.x +
-                                          this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x;
-                        Rect last = this.backgroundrects[((int)((this.backgroundrects.Count - 1)))];
-                        last.x = ((float)0);
-                        this.backgroundrects[((int)((this.backgroundrects.Count - 1)))] = last;
+                                          this.backgroundrects[this.backgroundrects.Count - 1].x;
+                        Rect last = this.backgroundrects[this.backgroundrects.Count - 1];
+                        last.x = 0;
+                        this.backgroundrects[this.backgroundrects.Count - 1] = last;
                     }
                     // Reaching the right edge at the end of the level loads the next scene. The x
                     // clamp keeps the sprite inside the screen for the frame before the load
@@ -406,31 +406,31 @@ public class Level2Script : MonoBehaviour
                 {
                     for (int i = 0; i < this.backgroundrects.Count; i++)
                     {
-                        Rect r = ((Rect)this.backgroundrects[i]);
-                        r.x = ((float)((r.x - this.moveinc)));
+                        Rect r = this.backgroundrects[i];
+                        r.x = (float)(r.x - this.moveinc);
                         this.backgroundrects[i] = r;
                     }
                     for (int i = 0; i < this.mistRects.Count; i++)
                     {
-                        Rect r = ((Rect)this.mistRects[i]);
-                        r.x = ((float)((r.x - this.moveinc)));
+                        Rect r = this.mistRects[i];
+                        r.x = (float)(r.x - this.moveinc);
                         this.mistRects[i] = r;
                     }
                     // If scrolling pushed the last panel below 0, it snaps back and the hero moves
                     // right by the overshoot. Mist and enemies are not corrected, so they may lead
                     // the panels by up to moveinc.
-                    if ((! (this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x >= 0)))
+                    if ((! (this.backgroundrects[this.backgroundrects.Count - 1].x >= 0)))
                     {
                         this.charRect.x = this.charRect.x +
-                                          this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x * -1;
-                        Rect last = this.backgroundrects[((int)((this.backgroundrects.Count - 1)))];
-                        last.x = ((float)0);
-                        this.backgroundrects[((int)((this.backgroundrects.Count - 1)))] = last;
+                                          this.backgroundrects[this.backgroundrects.Count - 1].x * -1;
+                        Rect last = this.backgroundrects[this.backgroundrects.Count - 1];
+                        last.x = 0;
+                        this.backgroundrects[this.backgroundrects.Count - 1] = last;
                     }
                     for (int i = 0; i < this.enemies.Count; i++)
                     {
-                        Enemy e = ((Enemy)this.enemies[i]);
-                        e.rect.x = ((float)((e.rect.x - this.moveinc)));
+                        Enemy e = this.enemies[i];
+                        e.rect.x = (float)(e.rect.x - this.moveinc);
                         this.enemies[i] = e;
                     }
                 }
@@ -443,37 +443,37 @@ public class Level2Script : MonoBehaviour
                     this.dwalkleft += 0.1f;
                     if ((! (this.dwalkleft <= ((this.destinyWalkLeft.Count - 1)))))
                         this.dwalkleft = 0;
-                    this.Destiny = ((Texture2D)this.destinyWalkLeft[((int)(this.dwalkleft))]);
+                    this.Destiny = this.destinyWalkLeft[(int)this.dwalkleft];
                 }
                 // Left scrolling stops once the first panel is back at x == 0. This exact equality
                 // relies on panel positions staying multiples of moveinc from their start; a
                 // different moveinc or a fractional shift would let the world scroll past the
                 // level start.
-                if ((this.backgroundrects[((int)(0))].x == 0 || ! (this.charRect.x <= (Screen.width / 2))))
+                if ((this.backgroundrects[0].x == 0 || ! (this.charRect.x <= (Screen.width / 2))))
                 {
-                    this.charRect.x = ((float)((this.charRect.x - this.moveinc)));
+                    this.charRect.x = (float)(this.charRect.x - this.moveinc);
                     // At the level start the hero cannot walk past the left screen edge.
                     if ((! (this.charRect.x >= 0)))
-                        this.charRect.x = ((float)0);
+                        this.charRect.x = 0;
                 }
                 else
                 {
                     for (int i = 0; i < this.backgroundrects.Count; i++)
                     {
-                        Rect r = ((Rect)this.backgroundrects[i]);
-                        r.x = ((float)((r.x + this.moveinc)));
+                        Rect r = this.backgroundrects[i];
+                        r.x = (float)(r.x + this.moveinc);
                         this.backgroundrects[i] = r;
                     }
                     for (int i = 0; i < this.mistRects.Count; i++)
                     {
-                        Rect r = ((Rect)this.mistRects[i]);
-                        r.x = ((float)((r.x + this.moveinc)));
+                        Rect r = this.mistRects[i];
+                        r.x = (float)(r.x + this.moveinc);
                         this.mistRects[i] = r;
                     }
                     for (int i = 0; i < this.enemies.Count; i++)
                     {
-                        Enemy e = ((Enemy)this.enemies[i]);
-                        e.rect.x = ((float)((e.rect.x + this.moveinc)));
+                        Enemy e = this.enemies[i];
+                        e.rect.x = (float)(e.rect.x + this.moveinc);
                         this.enemies[i] = e;
                     }
                 }
@@ -485,32 +485,32 @@ public class Level2Script : MonoBehaviour
             //flying
             if ((Input.GetKey(KeyCode.UpArrow)))
             {
-                this.charRect.y = ((float)((this.charRect.y - this.moveinc)));
+                this.charRect.y = (float)(this.charRect.y - this.moveinc);
                 if ((! (this.charRect.y >= 0)))
-                    this.charRect.y = ((float)0);
+                    this.charRect.y = 0;
             }
             else if ((Input.GetKey(KeyCode.DownArrow)))
             {
-                this.charRect.y = ((float)((this.charRect.y + this.moveinc)));
+                this.charRect.y = (float)(this.charRect.y + this.moveinc);
                 // When flying downward, the limit sits 64 pixels below the walking ground line,
                 // which lines up with the 64x64 flying rectangle's bottom.
                 if ((! (this.charRect.y < ((Screen.height * 3) / 5 + 64))))
-                    this.charRect.y = ((float)((Screen.height * 3) / 5 + 64));
+                    this.charRect.y = (Screen.height * 3) / 5 + 64;
             }
             if ((Input.GetKey(KeyCode.RightArrow)))
             {
-                if ((this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x <= 0 ||
+                if ((this.backgroundrects[this.backgroundrects.Count - 1].x <= 0 ||
                      ! (this.charRect.x >= (Screen.width / 2))
                 ))
                 {
-                    this.charRect.x = ((float)((this.charRect.x + this.moveinc)));
-                    if ((! (this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x >= 0)))
+                    this.charRect.x = (float)(this.charRect.x + this.moveinc);
+                    if ((! (this.backgroundrects[this.backgroundrects.Count - 1].x >= 0)))
                     {
                         this.charRect.x = this.charRect.x +
-                                          this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x;
-                        Rect last = this.backgroundrects[((int)((this.backgroundrects.Count - 1)))];
-                        last.x = ((float)0);
-                        this.backgroundrects[((int)((this.backgroundrects.Count - 1)))] = last;
+                                          this.backgroundrects[this.backgroundrects.Count - 1].x;
+                        Rect last = this.backgroundrects[this.backgroundrects.Count - 1];
+                        last.x = 0;
+                        this.backgroundrects[this.backgroundrects.Count - 1] = last;
                     }
                     if ((! (this.charRect.right <= Screen.width)))
                     {
@@ -522,69 +522,69 @@ public class Level2Script : MonoBehaviour
                 {
                     for (int i = 0; i < this.backgroundrects.Count; i++)
                     {
-                        Rect r = ((Rect)this.backgroundrects[i]);
-                        r.x = ((float)((r.x - this.moveinc)));
+                        Rect r = this.backgroundrects[i];
+                        r.x = (float)(r.x - this.moveinc);
                         this.backgroundrects[i] = r;
                     }
                     for (int i = 0; i < this.mistRects.Count; i++)
                     {
-                        Rect r = ((Rect)this.mistRects[i]);
-                        r.x = ((float)((r.x - this.moveinc)));
+                        Rect r = this.mistRects[i];
+                        r.x = (float)(r.x - this.moveinc);
                         this.mistRects[i] = r;
                     }
-                    if ((! (this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x >= 0)))
+                    if ((! (this.backgroundrects[this.backgroundrects.Count - 1].x >= 0)))
                     {
                         this.charRect.x = this.charRect.x +
-                                          this.backgroundrects[((int)((this.backgroundrects.Count - 1)))].x * -1;
-                        Rect last = this.backgroundrects[((int)((this.backgroundrects.Count - 1)))];
-                        last.x = ((float)0);
-                        this.backgroundrects[((int)((this.backgroundrects.Count - 1)))] = last;
+                                          this.backgroundrects[this.backgroundrects.Count - 1].x * -1;
+                        Rect last = this.backgroundrects[this.backgroundrects.Count - 1];
+                        last.x = 0;
+                        this.backgroundrects[this.backgroundrects.Count - 1] = last;
                     }
                     for (int i = 0; i < this.enemies.Count; i++)
                     {
-                        Enemy e = ((Enemy)this.enemies[i]);
-                        e.rect.x = ((float)((e.rect.x - this.moveinc)));
+                        Enemy e = this.enemies[i];
+                        e.rect.x = (float)(e.rect.x - this.moveinc);
                         this.enemies[i] = e;
                     }
                     // Only in flying form does a thrown broom scroll with the world. The walking
                     // branches leave it alone, but any broom is cleared as soon as the hero is not
                     // flying.
                     if (this.broomOn)
-                        broomRect.x = ((float)((broomRect.x - moveinc)));
+                        broomRect.x = (float)(broomRect.x - moveinc);
 
                 }
                 this.direction = 1;
             }
             else if ((Input.GetKey(KeyCode.LeftArrow)))
             {
-                if ((this.backgroundrects[((int)(0))].x == 0 || ! (this.charRect.x <= (Screen.width / 2))))
+                if ((this.backgroundrects[0].x == 0 || ! (this.charRect.x <= (Screen.width / 2))))
                 {
-                    this.charRect.x = ((float)((this.charRect.x - this.moveinc)));
+                    this.charRect.x = (float)(this.charRect.x - this.moveinc);
                     if ((! (this.charRect.x >= 0)))
-                        this.charRect.x = ((float)0);
+                        this.charRect.x = 0;
                 }
                 else
                 {
                     for (int i = 0; i < this.backgroundrects.Count; i++)
                     {
-                        Rect r = ((Rect)this.backgroundrects[i]);
-                        r.x = ((float)((r.x + this.moveinc)));
+                        Rect r = this.backgroundrects[i];
+                        r.x = (float)(r.x + this.moveinc);
                         this.backgroundrects[i] = r;
                     }
                     for (int i = 0; i < this.mistRects.Count; i++)
                     {
-                        Rect r = ((Rect)this.mistRects[i]);
-                        r.x = ((float)((r.x + this.moveinc)));
+                        Rect r = this.mistRects[i];
+                        r.x = (float)(r.x + this.moveinc);
                         this.mistRects[i] = r;
                     }
                     for (int i = 0; i < this.enemies.Count; i++)
                     {
-                        Enemy e = ((Enemy)this.enemies[i]);
-                        e.rect.x = ((float)((e.rect.x + this.moveinc)));
+                        Enemy e = this.enemies[i];
+                        e.rect.x = (float)(e.rect.x + this.moveinc);
                         this.enemies[i] = e;
                     }
                     if (this.broomOn)
-                        broomRect.x = ((float)((broomRect.x + moveinc)));
+                        broomRect.x = (float)(broomRect.x + moveinc);
                 }
                 this.direction = -1;
             }
@@ -594,14 +594,14 @@ public class Level2Script : MonoBehaviour
                 this.bright += 0.1f;
                 if ((! (this.bright < this.batRight.Count)))
                     this.bright = 0;
-                this.Destiny = ((Texture2D)this.batRight[((int)(this.bright))]);
+                this.Destiny = this.batRight[(int)this.bright];
             }
             else
             {
                 this.bleft += 0.1f;
                 if ((! (this.bleft < this.batLeft.Count)))
                     this.bleft = 0;
-                this.Destiny = ((Texture2D)this.batLeft[((int)(this.bleft))]);
+                this.Destiny = this.batLeft[(int)this.bleft];
             }
             for (int i = 0; i < this.mistRects.Count; i++)
             {
@@ -616,7 +616,7 @@ public class Level2Script : MonoBehaviour
         // is a value type.
         for (int i = 0; i < this.enemies.Count; i++)
         {
-            Enemy e = ((Enemy)this.enemies[i]);
+            Enemy e = this.enemies[i];
             e.update();
             this.enemies[i] = e;
             if ((this.charRect.Overlaps(this.enemies[i].rect) && ! this.enemies[i].dead && !this.enemies[i].isMaid))
@@ -672,13 +672,13 @@ public class Level2Script : MonoBehaviour
         // Vertical velocity applies in every form. Flying sets yvel to 0 and never adds gravity,
         // so the hero stays level while airborne. The ground line is at three fifths of the screen
         // height; landing on foot clamps to it and resets the jump.
-        this.charRect.y = ((float)((this.charRect.y + this.yvel)));
+        this.charRect.y = (float)(this.charRect.y + this.yvel);
         if ((! this.isBat && ! (this.charRect.y < ((Screen.height * 3) / 5))))
         {
             this.onground = true;
             this.jumping = false;
             this.yvel = 0;
-            this.charRect.y = ((float)((Screen.height * 3) / 5));
+            this.charRect.y = (Screen.height * 3) / 5;
         }
         if ((Input.GetKeyDown(KeyCode.Space) && ! this.isBat && !this.attacking))
         {
@@ -697,9 +697,9 @@ public class Level2Script : MonoBehaviour
                 this.attacking = false;
             }
             if ((this.direction == 1))
-                this.Destiny = ((Texture2D)this.attackingPicsr[((int)(this.attackpicno))]);
+                this.Destiny = this.attackingPicsr[(int)this.attackpicno];
             else
-                this.Destiny = ((Texture2D)this.attackingPicsl[((int)(this.attackpicno))]);
+                this.Destiny = this.attackingPicsl[(int)this.attackpicno];
             for (int i = 0; i < this.enemies.Count; i++)
             {
                 // A kill needs an overlapping live enemy facing the same way as the hero (struck
@@ -752,7 +752,7 @@ public class Level2Script : MonoBehaviour
             if ((! (this.ddeath >= (this.destinyDeath.Count - 1))))
             {
                 this.ddeath += 0.1f;
-                this.Destiny = ((Texture2D)this.destinyDeath[((int)(this.ddeath))]);
+                this.Destiny = this.destinyDeath[(int)this.ddeath];
                 this.charRect.y = this.charRect.y + 0.5f;
             }
             if ((this.isBat))
@@ -764,16 +764,16 @@ public class Level2Script : MonoBehaviour
                 // becomeBat, which keeps the bottom edge.
                 this.charRect = new Rect(((this.charRect.x - ((64 - this.charRect.width) / 2)))
                     , ((this.charRect.y - ((128 - this.charRect.height) / 2)))
-                    , ((float)64), ((float)128));
+                    , 64, 128);
             }
             if ((! this.onground))
             {
                 this.yvel += 1;
-                this.charRect.y = ((float)((this.charRect.y + this.yvel)));
+                this.charRect.y = (float)(this.charRect.y + this.yvel);
                 if ((! (this.charRect.y <= ((Screen.height * 3) / 5))))
                 {
                     this.onground = true;
-                    this.charRect.y = ((float)((Screen.height * 3) / 5));
+                    this.charRect.y = (Screen.height * 3) / 5;
                 }
             }
         }

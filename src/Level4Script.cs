@@ -356,7 +356,7 @@ public class Level4Script: MonoBehaviour {
 					// the screen edge; the overshoot is handed to the heroine as extra x so the
 					// total move per frame stays moveinc.
 					if (backgroundrects[backgroundrects.Count - 1].x < 0) {
-						charRect.x += (float)backgroundrects[backgroundrects.Count - 1].x * -1;
+						charRect.x += backgroundrects[backgroundrects.Count - 1].x * -1;
 						Rect rect = backgroundrects[backgroundrects.Count - 1];
 						rect.x = 0;
 						backgroundrects[backgroundrects.Count - 1] = rect;
@@ -373,7 +373,7 @@ public class Level4Script: MonoBehaviour {
 					// the heroine back by the overshoot amount, the opposite sign of the scrolling
 					// branch.
 					if (backgroundrects[backgroundrects.Count - 1].x < 0) {
-						charRect.x += (float)backgroundrects[backgroundrects.Count - 1].x;
+						charRect.x += backgroundrects[backgroundrects.Count - 1].x;
 						Rect rect = backgroundrects[backgroundrects.Count - 1];
 						rect.x = 0;
 					}

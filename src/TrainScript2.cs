@@ -93,7 +93,7 @@ public class TrainScript2 : MonoBehaviour
 	public virtual void updateText()
 	{
 		string s = string.Empty;
-		s = (string)RuntimeServices.op_Addition("Score: ", score.ToString());
+		s = RuntimeServices.op_Addition("Score: ", score.ToString());
 		scoreText.text = s;
 	}
 
@@ -110,7 +110,7 @@ public class TrainScript2 : MonoBehaviour
 		drawBounds();
 		for (int i = 0; i < onScreen.Count; i++)
 		{
-			GUI.DrawTexture(new Rect((float)onScreen[i].xpos, (float)onScreen[i].ypos, en.width, en.height), onScreen[i].picture);
+			GUI.DrawTexture(new Rect(onScreen[i].xpos, onScreen[i].ypos, en.width, en.height), onScreen[i].picture);
 		}
 		if (baton)
 		{

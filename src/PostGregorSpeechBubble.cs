@@ -19,9 +19,8 @@ public class PostGregorSpeechBubble : MonoBehaviour {
 		}
 
 		if (count == 1) {
-			int x = 0;
 			Vector3 pos = transform.position;
-			pos.x = x;
+			pos.x = 0;
 			transform.position = pos;
 		}
 	}

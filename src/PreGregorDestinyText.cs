@@ -46,21 +46,19 @@ public class PreGregorDestinyText : MonoBehaviour {
 		// when you click on winston dont move dest
 			if (count == 5 || count == 7) {
 			//z position 
-			int value = -1;
 			// Setting z changes which bubble draws in front. Counts 5 and 7 send it back to -1,
 			// and counts 6 and 9 bring it forward to 1.
 			Vector3 temp = transform.position;
-			temp.z = value;
+			temp.z = -1;
 			transform.position = temp;
 		}
 		
 		// counts 6,9
 		// when you click on destiny dont move winston
 		if (count == 6 || count == 9) {
-			int value = 1;
 			//z position 
 			Vector3 temp = transform.position;
-			temp.z = value;
+			temp.z = 1;
 			transform.position = temp;
 		}
 		

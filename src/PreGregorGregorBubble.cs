@@ -23,10 +23,9 @@ public class PreGregorGregorBubble : MonoBehaviour {
 		// when you click on winston dont move dest
 			if (count == 7) {
 			//x position 
-			int value = 0;
 			// At count 7 the bubble snaps to x = 0, while Gregor's first line is shown.
 			Vector3 temp = transform.position;
-			temp.x = value;
+			temp.x = 0;
 			transform.position = temp;
 		}
 	}

@@ -54,10 +54,9 @@ public class PreGregorWinstonText : MonoBehaviour {
 		// when you click on winston dont move dest
 			if (count == 7) {
 			//z position 
-			int value = -1;
 			// At count 7 this text is pushed back to z = -1, while Gregor begins speaking.
 			Vector3 temp = transform.position;
-			temp.z = value;
+			temp.z = -1;
 			transform.position = temp;
 		}
 	}

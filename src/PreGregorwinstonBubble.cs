@@ -19,11 +19,10 @@ public class PreGregorwinstonBubble : MonoBehaviour {
 		// when you click on winston dont move dest
 			if (count == 5) {
 			//x position 
-			int value = 0;
 			// At count 5 the bubble is brought on screen at x = 0. At count 7 it is sent to x =
 			// -100, off the left edge.
 			Vector3 temp = transform.position;
-			temp.x = value;
+			temp.x = 0;
 			transform.position = temp;
 		}
 		
@@ -31,9 +30,8 @@ public class PreGregorwinstonBubble : MonoBehaviour {
 		// when you click on destiny dont move winston
 		if (count == 7) {
 			//x position 
-			int value = -100;
 			Vector3 temp = transform.position;
-			temp.x = value;
+			temp.x = -100;
 			transform.position = temp;
 		}
 	}

@@ -213,11 +213,7 @@ public class TrainScript : MonoBehaviour {
 
 	public void updateText () {
 		
-		string scoretext = string.Empty;
-
-		scoretext = "Score: " + score.ToString ();
-
-		scoreText.text = scoretext;
+		scoreText.text = "Score: " + score.ToString ();
 	}
 	
 	public void drawBounds () {

@@ -92,9 +92,7 @@ public class TrainScript2 : MonoBehaviour
 
 	public virtual void updateText()
 	{
-		string s = string.Empty;
-		s = RuntimeServices.op_Addition("Score: ", score.ToString());
-		scoreText.text = s;
+		scoreText.text = RuntimeServices.op_Addition("Score: ", score.ToString());
 	}
 
 	public virtual void drawBounds()

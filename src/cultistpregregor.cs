@@ -52,9 +52,8 @@ public class cultistpregregor : MonoBehaviour {
 		//if you click, move the cultists out of the way
 		if (count == 5) {
 			//z position 
-			int value = -1;
 			Vector3 temp = transform.position;
-			temp.z = value;
+			temp.z = -1;
 			transform.position = temp;
 		}
 	}

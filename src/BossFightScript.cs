@@ -248,22 +248,22 @@ public class BossFightScript : MonoBehaviour
 		
 		// This is proportional fill. For example, hp 100 with a 300 px bar draws 100*300/150 = 200
 		// px.
-		float fht=hp * hpFGMaxWidth/150;	
-		float fehm=20;
+		float barWidth=hp * hpFGMaxWidth/150;	
+		float padding=20;
 		
-		GUI.BeginGroup(new Rect ((Screen.width-hpBG.width-fehm),fehm,hpBG.width,hpBG.height));
+		GUI.BeginGroup(new Rect ((Screen.width-hpBG.width-padding),padding,hpBG.width,hpBG.height));
 		GUI.DrawTexture  (new Rect (0,0,hpBG.width,hpBG.height),hpBG);
 		// This inner group clips the full-width foreground down to the fill width.
-		GUI.BeginGroup  (new Rect (0,0,fht,hpFG.height));
+		GUI.BeginGroup  (new Rect (0,0,barWidth,hpFG.height));
 		GUI.DrawTexture  (new Rect (0,0,hpFG.width,hpFG.height),hpFG);
 		GUI.EndGroup ();
 		GUI.EndGroup ();
 		
-		fht=bosshp*hpFGMaxWidth/15;
+		barWidth=bosshp*hpFGMaxWidth/15;
 		
-		GUI.BeginGroup(new Rect (fehm,fehm,hpBG.width,hpBG.height));
+		GUI.BeginGroup(new Rect (padding,padding,hpBG.width,hpBG.height));
 		GUI.DrawTexture  (new Rect (0,0,hpBG.width,hpBG.height),hpBG);
-		GUI.BeginGroup  (new Rect (0,0,fht,hpFG.height));
+		GUI.BeginGroup  (new Rect (0,0,barWidth,hpFG.height));
 		GUI.DrawTexture  (new Rect (0,0,hpFG.width,hpFG.height),bosshpFG);
 		GUI.EndGroup ();
 		GUI.EndGroup ();
@@ -276,14 +276,14 @@ public class BossFightScript : MonoBehaviour
 			var h=160;
 			var x = Screen.width * 0.5f;
 			var y = Screen.height * 0.5f;	
-			var xPos = (int) (w*0.5f);
-			var yPos = (int) (h*0.5f);
+			var halfwidth = (int) (w*0.5f);
+			var halfheight = (int) (h*0.5f);
 			var wd=150;
 			var ht=100;
 			
-			GUI.BeginGroup(new Rect(x-xPos,y-yPos,w,h));
+			GUI.BeginGroup(new Rect(x-halfwidth,y-halfheight,w,h));
 			GUI.Box(new Rect(0,0,w,h),"You died!");
-			if(GUI.Button(new Rect((xPos-(wd*0.5f)),(yPos-(ht*0.5f)),wd,ht),"Try Again?"))
+			if(GUI.Button(new Rect((halfwidth-(wd*0.5f)),(halfheight-(ht*0.5f)),wd,ht),"Try Again?"))
 				Application.LoadLevel("MiniBoss");
 			
 			

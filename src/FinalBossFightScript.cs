@@ -257,8 +257,8 @@ public class FinalBossFightScript : MonoBehaviour {
 		// hp 150 maps to full width; at hp 90 with a 200-pixel bar the visible part is 90*200/150
 		// = 120 pixels.
 		float cutout = hp*hpFGMaxWidth/150;
-		int inc = 20;
-		GUI.BeginGroup(new Rect(Screen.width-hpBG.width-inc, inc, hpBG.width, hpBG.height));
+		int padding = 20;
+		GUI.BeginGroup(new Rect(Screen.width-hpBG.width-padding, padding, hpBG.width, hpBG.height));
 		GUI.DrawTexture(new Rect(0, 0, hpBG.width, hpBG.height), hpBG);
 		GUI.BeginGroup(new Rect(0, 0, cutout, hpFG.height));
 		GUI.DrawTexture(new Rect(0, 0, hpFG.width, hpFG.height), hpFG);
@@ -267,7 +267,7 @@ public class FinalBossFightScript : MonoBehaviour {
 
 		// Boss bar uses 30 as full, matching the starting bosshp.
 		cutout = bosshp*hpFGMaxWidth/30;
-		GUI.BeginGroup(new Rect(inc, inc, hpBG.width, hpBG.height));
+		GUI.BeginGroup(new Rect(padding, padding, hpBG.width, hpBG.height));
 		GUI.DrawTexture(new Rect(0, 0, hpBG.width, hpBG.height), hpBG);
 		GUI.BeginGroup(new Rect(0, 0, cutout, hpFG.height));
 		GUI.DrawTexture(new Rect(0, 0, hpFG.width, hpFG.height), bosshpFG);
@@ -280,15 +280,15 @@ public class FinalBossFightScript : MonoBehaviour {
 			int h = 160;
 			float midx = Screen.width *0.5f;
 			float midy = Screen.height*0.5f;
-			int sizex = (int)(w * 0.5f);
-			int sizey = (int)(h * 0.5f);
-			GUI.BeginGroup (new Rect (midx - sizex, midy - sizey, w, h));
+			int halfwidth = (int)(w * 0.5f);
+			int halfheight = (int)(h * 0.5f);
+			GUI.BeginGroup (new Rect (midx - halfwidth, midy - halfheight, w, h));
 			GUI.Box (new Rect (0, 0, w, h), "You died!");
 
-			int w1 = 150;
-			int h2 = 100;
+			int buttonwidth = 150;
+			int buttonheight = 100;
 
-			if (GUI.Button (new Rect(sizex - (w1*0.5f), sizey - (h2*0.5f), w1, h2), "Try Again?")){
+			if (GUI.Button (new Rect(halfwidth - (buttonwidth*0.5f), halfheight - (buttonheight*0.5f), buttonwidth, buttonheight), "Try Again?")){
 				Application.LoadLevel("FinalBoss");
 			}
 

@@ -181,16 +181,16 @@ public class Level1Script : MonoBehaviour
 
         // The bar width scales with hp. At 150 hp it is full width. At 75 hp on a 200 px bar it is
         // 100 px.
-        float hpPerc = (hp * hpFGMaxWidth / 150f);
+        float hpWidth = (hp * hpFGMaxWidth / 150f);
 
-        int xdown = 20;
+        int padding = 20;
 
-        GUI.BeginGroup(new Rect(Screen.width - hpBG.width - xdown, xdown, hpBG.width, hpBG.height));
+        GUI.BeginGroup(new Rect(Screen.width - hpBG.width - padding, padding, hpBG.width, hpBG.height));
         GUI.DrawTexture(new Rect(0, 0, hpBG.width, hpBG.height), hpBG);
 
-        // The inner group clips the full-width foreground texture to hpPerc, instead of stretching
+        // The inner group clips the full-width foreground texture to hpWidth, instead of stretching
         // it.
-        GUI.BeginGroup(new Rect(0, 0, hpPerc, hpFG.height));
+        GUI.BeginGroup(new Rect(0, 0, hpWidth, hpFG.height));
         GUI.DrawTexture(new Rect(0, 0, hpFG.width, hpFG.height), hpFG);
         GUI.EndGroup();
 

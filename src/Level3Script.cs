@@ -135,105 +135,105 @@ public class Level3Script : MonoBehaviour
 	
 		
 		Rect temprect = new Rect(1000,Screen.height*3/5,enemypic.width,enemypic.height);		
-		Enemy tempenew = new Enemy(temprect, 2,500,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		Enemy tempenemy = new Enemy(temprect, 2,500,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(1200,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 2,300,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 2,300,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(2000,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 4,500,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 4,500,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(2500,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 8,900,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 8,900,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		temprect = new Rect(3000,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 5,900,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 5,900,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		temprect = new Rect(3200,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 5,600,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 5,600,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(4140,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 9,1000,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 9,1000,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		temprect = new Rect(4340,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 6,700,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 6,700,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(4040,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 2,400,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 2,400,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 				
 		temprect = new Rect(5620,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 6,700,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 6,700,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(5320,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 2,400,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 2,400,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(6900,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 8,2000,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 8,2000,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(6400,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 7,2500,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 7,2500,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(7300,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 9,1400,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 9,1400,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(9160,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 2,800,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 2,800,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(9360,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 3,800,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 3,800,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(8960,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 6,1280,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 6,1280,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(11720,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 2,800,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 2,800,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(11920,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 3,800,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 3,800,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(11520,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 6,1280,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 6,1280,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(13000,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 4,400,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 4,400,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(13200,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 3,800,mWalkRight,mWalkLeft,mDeath,true);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 3,800,mWalkRight,mWalkLeft,mDeath,true);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(14580,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 8,2000,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 8,2000,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(14080,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 7,2500,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 7,2500,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(14980,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 9,1400,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 9,1400,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		temprect = new Rect(17040,Screen.height*3/5,enemypic.width,enemypic.height);		
-		tempenew = new Enemy(temprect, 5,1000,enWalkRight,enWalkLeft,enDeath,false);
-		enemies.Add(tempenew);
+		tempenemy = new Enemy(temprect, 5,1000,enWalkRight,enWalkLeft,enDeath,false);
+		enemies.Add(tempenemy);
 		
 		// Start from the first right-walk image so the sprite matches direction 1.
 		Destiny = destinyWalkRight[0];

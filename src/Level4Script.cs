@@ -227,16 +227,16 @@ public class Level4Script: MonoBehaviour {
 		}
 		// Scales the green bar width to hp out of 150. For example hp 90 with a 300 pixel wide bar
 		// gives 180 pixels. Once hp drops below 0 the width turns negative.
-		float healthratio = (hp * hpFGMaxWidth) / 150f; // where 150f is the maximum health of the player
+		float hpWidth = (hp * hpFGMaxWidth) / 150f; // where 150f is the maximum health of the player
 		int padding = 20;
 		GUI.BeginGroup(new Rect(Screen.width - hpBG.width - padding, padding, hpBG.width, hpBG.height));
 
 		//display the background first (the red part)
 		GUI.DrawTexture(new Rect(0, 0, hpBG.width, hpBG.height), hpBG);
 
-		// The inner group clips the full-width green texture to healthratio pixels, so the bar
+		// The inner group clips the full-width green texture to hpWidth pixels, so the bar
 		// shrinks without being stretched.
-		GUI.BeginGroup(new Rect(0, 0, healthratio, hpFG.height));
+		GUI.BeginGroup(new Rect(0, 0, hpWidth, hpFG.height));
 		//display the foreground above the background (the green part)
 		GUI.DrawTexture(new Rect(0, 0, hpFG.width, hpFG.height), hpFG);
 

@@ -289,11 +289,11 @@ public class Level5Script : MonoBehaviour
 		Rect mist6rect = new Rect(14080,0,1280,Screen.height*2/5);
 		mistRects.Add(mist6rect);
 		
-		Rect mist7Rect = new Rect(1280,0,1280,Screen.height*2/5);
-		mistRects.Add(mist7Rect);
+		Rect mist7rect = new Rect(1280,0,1280,Screen.height*2/5);
+		mistRects.Add(mist7rect);
 		
-		Rect mist8Rect = new Rect(16640,0,1280,Screen.height*2/5+100);
-		mistRects.Add(mist8Rect);
+		Rect mist8rect = new Rect(16640,0,1280,Screen.height*2/5+100);
+		mistRects.Add(mist8rect);
 		
 		Rect mist9rect = new Rect(20480,0,1280,Screen.height*2/5+100);
 		mistRects.Add(mist9rect);
@@ -337,14 +337,14 @@ public class Level5Script : MonoBehaviour
 			GUI.DrawTexture (mistRects[i],mist);
 		}
 		//hp stuff
-		float currHP = (hp / 150.0f) * hpFGMaxWidth;
+		float hpWidth = (hp / 150.0f) * hpFGMaxWidth;
 		int offset = 20;
 		
 		GUI.BeginGroup(new Rect(Screen.width - hpBG.width - offset,offset, hpBG.width,hpBG.height));
 		GUI.DrawTexture(new Rect (0,0,hpBG.width,hpBG.height),hpBG);
-		// This inner group clips the full-width foreground texture to currHP, so the bar shrinks
+		// This inner group clips the full-width foreground texture to hpWidth, so the bar shrinks
 		// instead of stretching.
-		GUI.BeginGroup (new Rect (0,0, currHP, hpFG.height));
+		GUI.BeginGroup (new Rect (0,0, hpWidth, hpFG.height));
 		GUI.DrawTexture(new Rect (0,0,hpFG.width,hpFG.height),hpFG);
 		GUI.EndGroup();
 		GUI.EndGroup();

@@ -117,68 +117,68 @@ public class TrainScript : MonoBehaviour {
 		// Enemies start off-screen to the left and walk right at their speed per frame, so spacing
 		// and speed set when each one arrives. At speed 4, the enemy at -100 reaches x 0 after 25
 		// frames.
-		Enemyt temp1 = new Enemyt (-100, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		Enemyt enemy = new Enemyt (-100, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-700, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-700, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-1300, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-1300, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-2000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-2000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
+		onScreen.Add(enemy);
 
-		temp1 = new Enemyt(-2700, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-2700, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 
-		temp1 = new Enemyt(-3500, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-3500, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 
-		temp1 = new Enemyt(-5000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-5000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-6000, Screen.height - (int)trainTopy - en.height, en.height, 8, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-6000, Screen.height - (int)trainTopy - en.height, en.height, 8, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-5000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-5000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-7000, Screen.height - (int)trainTopy - en.height, en.height, 5, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-7000, Screen.height - (int)trainTopy - en.height, en.height, 5, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-2500, Screen.height - (int)trainTopy - en.height, en.height, 3, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-2500, Screen.height - (int)trainTopy - en.height, en.height, 3, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-7000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-7000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-8000, Screen.height - (int)trainTopy - en.height, en.height, 5, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-8000, Screen.height - (int)trainTopy - en.height, en.height, 5, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-9000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-9000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-10000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-10000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-10000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-10000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-10000, Screen.height - (int)trainTopy - en.height, en.height, 7, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-10000, Screen.height - (int)trainTopy - en.height, en.height, 7, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-13000, Screen.height - (int)trainTopy - en.height, en.height, 7, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-13000, Screen.height - (int)trainTopy - en.height, en.height, 7, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-12000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-12000, Screen.height - (int)trainTopy - en.height, en.height, 6, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-11000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-11000, Screen.height - (int)trainTopy - en.height, en.height, 4, enWalkRight);
+		onScreen.Add(enemy);
 		
-		temp1 = new Enemyt(-7000, Screen.height - (int)trainTopy - en.height, en.height, 5, enWalkRight);
-		onScreen.Add(temp1);
+		enemy = new Enemyt(-7000, Screen.height - (int)trainTopy - en.height, en.height, 5, enWalkRight);
+		onScreen.Add(enemy);
 		
 		
 		
@@ -237,12 +237,12 @@ public class TrainScript : MonoBehaviour {
 		GUI.DrawTexture(new Rect((float)charx, (float)chary, 64, 128), character);
 		// Bar fill in pixels. The product is divided as integers before conversion, so it grows in
 		// whole pixels: timer 1500 with a 400-wide bar gives 200.
-		float timepercent = timer * timerFront.width / 3000;
+		float timerWidth = timer * timerFront.width / 3000;
 		int gap = 20;
 		GUI.BeginGroup(new Rect (200,Screen.height - timerBack.height - (3 * gap),timerBack.width,timerBack.height));
 		GUI.DrawTexture (new Rect (0, 0, timerBack.width, timerBack.height), timerBack);
 		// The inner group clips the full front texture to the filled width.
-		GUI.BeginGroup(new Rect (0, 0, timepercent, timerFront.height));
+		GUI.BeginGroup(new Rect (0, 0, timerWidth, timerFront.height));
 		GUI.DrawTexture (new Rect (0, 0, timerFront.width, timerFront.height), timerFront);
 		GUI.EndGroup();
 		GUI.EndGroup();
@@ -392,7 +392,7 @@ public class TrainScript : MonoBehaviour {
 
 	public void updateEnemies () {
 		for(int i = 0;i < onScreen.Count; i++){
-			bool checked1 = false;
+			bool removed = false;
 			onScreen[i].update();
 			if(baton){
 				//we know bat falling within genral range base on y axis
@@ -403,7 +403,7 @@ public class TrainScript : MonoBehaviour {
 						onScreen.RemoveAt(i);
 						i--;
 						baton = false;
-						checked1 = true;
+						removed = true;
 						// A hit scores 1 and uses up the bat.
 						score+=1;
 						
@@ -411,26 +411,26 @@ public class TrainScript : MonoBehaviour {
 						onScreen.RemoveAt(i);
 						i--;
 						baton = false;
-						checked1 = true;
+						removed = true;
 						score+=1;
 					}
 				}
 			}
-			if(!checked1){
+			if(!removed){
 				// Touching the player removes the enemy with no score.
 				if(onScreen[i].ypos >= chary && onScreen[i].ypos <= chary + character.height){
 					if(onScreen[i].xpos + en.width >= charx && onScreen[i].xpos <= charx){
-						checked1 = true;
+						removed = true;
 						onScreen.RemoveAt(i);
 						i--;
 					}else if(charx + character.width >= onScreen[i].xpos && charx <= onScreen[i].xpos){
-						checked1 = true;
+						removed = true;
 						onScreen.RemoveAt(i);
 						i--;
 					}
 				}
 			}
-			if(!checked1)
+			if(!removed)
 			{
 				// An enemy that passes the right edge escapes and scores 2.
 				if(onScreen[i].xpos > Screen.width){

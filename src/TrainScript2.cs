@@ -116,14 +116,14 @@ public class TrainScript2 : MonoBehaviour
 		}
 		GUI.DrawTexture(new Rect((float)charx, (float)chary, 64, 128), character);
 		// The progress bar fills in step with the 3000-update level timer. For example, with timer
-		// 1500 and a 400 px front texture, ratio is 200 px, half the bar.
-		float ratio = timer * timerFront.width / 3000;
-		int bHeight = 20;
-		GUI.BeginGroup(new Rect(200, Screen.height - timerBack.height - (3 * bHeight), timerBack.width, timerBack.height));
+		// 1500 and a 400 px front texture, timerWidth is 200 px, half the bar.
+		float timerWidth = timer * timerFront.width / 3000;
+		int gap = 20;
+		GUI.BeginGroup(new Rect(200, Screen.height - timerBack.height - (3 * gap), timerBack.width, timerBack.height));
 		GUI.DrawTexture(new Rect(0, 0, timerBack.width, timerBack.height), timerBack);
-		// This inner group has the width ratio, so the full-width front texture is clipped to show
+		// This inner group is timerWidth wide, so the full-width front texture is clipped to show
 		// only the elapsed part.
-		GUI.BeginGroup(new Rect(0, 0, ratio, timerFront.height));
+		GUI.BeginGroup(new Rect(0, 0, timerWidth, timerFront.height));
 		GUI.DrawTexture(new Rect(0, 0, timerFront.width, timerFront.height), timerFront);
 		GUI.EndGroup();
 		GUI.EndGroup();

@@ -707,22 +707,19 @@ public class Level2Script : MonoBehaviour
                 // most one enemy is killed per frame because of the break.
                 if (this.charRect.Overlaps(this.enemies[i].rect) && ! this.enemies[i].dead &&
                      this.enemies[i].dir == this.direction)
-                    if (this.charRect.Overlaps(this.enemies[i].rect) && ! this.enemies[i].dead &&
-                         this.enemies[i].dir == this.direction)
-                        
-                        if (this.direction == 1 &&
-                             ! (this.charRect.right >= this.enemies[i].rect.x + this.enemies[i].rect.width / 2))
+                    if (this.direction == 1 &&
+                         ! (this.charRect.right >= this.enemies[i].rect.x + this.enemies[i].rect.width / 2))
+                    {
+                        this.enemies[i].killed();
+                        break;
+                    }
+                    else
+                        if (this.direction == -1 &&
+                             ! (this.charRect.x <= this.enemies[i].rect.x + this.enemies[i].rect.width / 2))
                         {
                             this.enemies[i].killed();
                             break;
                         }
-                        else
-                            if (this.direction == -1 &&
-                                 ! (this.charRect.x <= this.enemies[i].rect.x + this.enemies[i].rect.width / 2))
-                            {
-                                this.enemies[i].killed();
-                                break;
-                            }
             }
         }
     }
